@@ -11,7 +11,7 @@ namespace Telravio.Ui.Base.Tests
         {
             private string name;
 
-            public string Location;
+            public string Location = "Hall";
 
             public string Name
             {
