@@ -24,6 +24,7 @@ namespace Telravio.Ui.Base.Example
             fileMenuItem.DropDownItems.Add("Exit");
             var menuStrip = new MenuStrip { Name = "MainMenu" };
             menuStrip.Items.Add(fileMenuItem);
+            menuStrip.Items.Add("Help");
 
             var treeView = new TreeView { Text = "Devices", Dock = DockStyle.Left, Width = 160 };
             treeView.Nodes.Add("Gateway").Nodes.AddRange(new[] { new TreeNode("Sensor A"), new TreeNode("Sensor B") });

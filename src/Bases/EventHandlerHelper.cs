@@ -63,9 +63,9 @@ namespace Telravio.Ui.Base.Bases
         }
 
         /// <summary>
-        /// Recurses into menu items that have drop-down children and subscribes only the leaves, so
-        /// a parent menu item gets no Click handler itself. Items added after registration are not
-        /// hooked.
+        /// Recurses into menu items that have drop-down children and subscribes only the leaves on a
+        /// drop-down, so a parent menu item gets no Click handler itself and a first-level item is
+        /// reported by ItemClicked alone. Items added after registration are not hooked.
         /// </summary>
         private static void SetupToolStripChildren(ToolStripItemCollection rootToolStripItemCollection, Action<object, EventArgs> eventHandler)
         {
@@ -75,7 +75,7 @@ namespace Telravio.Ui.Base.Bases
                 {
                     SetupToolStripChildren(dropDownItem.DropDownItems, eventHandler);
                 }
-                else
+                else if (toolStripRootItem.IsOnDropDown)
                 {
                     toolStripRootItem.Click += eventHandler.Invoke;
                 }

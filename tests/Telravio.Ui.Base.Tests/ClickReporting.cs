@@ -57,6 +57,19 @@ namespace Telravio.Ui.Base.Tests
         }
     }
 
+    internal class ClickableMenuStrip : MenuStrip
+    {
+        /// <summary>
+        /// As a user's click on a first-level item does, raises both the item's Click and the
+        /// strip's ItemClicked.
+        /// </summary>
+        public void ClickItem(ToolStripItem item)
+        {
+            item.PerformClick();
+            OnItemClicked(new ToolStripItemClickedEventArgs(item));
+        }
+    }
+
     internal class ClickableTreeView : TreeView
     {
         public void ClickNode(TreeNode node) => OnNodeMouseClick(new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));

@@ -65,13 +65,16 @@ namespace Telravio.Ui.Base.Tests
                 var csvItem = exportItem.DropDownItems.Add("CSV");
                 var exitItem = fileItem.DropDownItems.Add("Exit");
                 fileItem.DropDownItems.Insert(0, exportItem);
-                var menuStrip = new MenuStrip();
+                var menuStrip = new ClickableMenuStrip();
                 menuStrip.Items.Add(fileItem);
+                var helpItem = menuStrip.Items.Add("Help");
                 form.Register(menuStrip);
 
                 ClickReporting.AssertOneReportFrom(typeof(HostForm), ClickReporting.Capture(exitItem.PerformClick));
                 ClickReporting.AssertOneReportFrom(typeof(HostForm), ClickReporting.Capture(csvItem.PerformClick));
                 Assert.Empty(ClickReporting.Capture(exportItem.PerformClick));
+                // A first-level item is reported by ItemClicked alone, not by its own Click too.
+                ClickReporting.AssertOneReportFrom(typeof(HostForm), ClickReporting.Capture(() => menuStrip.ClickItem(helpItem)));
             }
         }
 
