@@ -161,6 +161,9 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents
             SubButton.PreviewMouseUp += SubButton_MouseUp;
             AddButton.PreviewMouseDown += AddButton_MouseDown;
             AddButton.PreviewMouseUp += AddButton_MouseUp;
+            // A button that loses the mouse capture gets no mouse-up, so the hold timer stops here too.
+            SubButton.LostMouseCapture += (sender, e) => this.ClearRepeater();
+            AddButton.LostMouseCapture += (sender, e) => this.ClearRepeater();
         }
 
         /// <summary>
@@ -232,8 +235,8 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents
 
 
         /// <summary>
-        /// Called before a new timer is created and on mouse-up, so only one repeat runs and it
-        /// stops when the button is released.
+        /// Called before a new timer is created, on mouse-up and when a button loses the mouse
+        /// capture, so only one repeat runs and it stops when the button is released.
         /// </summary>
         private void ClearRepeater()
         {
