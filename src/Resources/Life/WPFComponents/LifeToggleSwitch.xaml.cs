@@ -96,6 +96,8 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents {
 	#region Private members
 		Stopwatch animationStopWatch = null;
 		Timer animationTimer = null;
+		readonly object animationLock = new object();
+		AnimationStruct animationData;
 
 		//Animated values
 		private Brush currentBackgroundBrush = Brushes.Black;
@@ -270,40 +272,49 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents {
 		/// </summary>
 		/// <param name="data"></param>
 		private void StartAnimationTimerWithArgs(AnimationStruct data) {
-			// Resetting the stopwatch makes every new toggle start from progress 0, even if an
-			// animation is already running.
-			if (animationStopWatch == null) {
-				animationStopWatch = new Stopwatch();
-			}
+			// Ticks and toggles take the same lock, so a toggle that arrives while a tick ends the
+			// animation is never lost, and no two ticks run at once.
+			lock (animationLock) {
+				// Each toggle hands its own state to the running timer. Resetting the stopwatch makes
+				// every new toggle start from progress 0, even if an animation is already running.
+				animationData = data;
+				if (animationStopWatch == null) {
+					animationStopWatch = new Stopwatch();
+				}
 
-			animationStopWatch.Reset();
-			animationStopWatch.Start();
+				animationStopWatch.Reset();
+				animationStopWatch.Start();
 
-			if (animationTimer == null) {
-				// This callback runs on a thread-pool thread, so it only reads the captured struct
-				// and never touches dependency properties. UI changes are sent back through the
-				// Dispatcher.
-				animationTimer = new Timer((o) => {
-					var elapsed = animationStopWatch.ElapsedMilliseconds;
-					var progress = (double)elapsed / ANIMATION_LENGTH_MS;
+				if (animationTimer == null) {
+					// This callback runs on a thread-pool thread, so it only reads the stored struct
+					// and never touches dependency properties. UI changes are sent back through the
+					// Dispatcher.
+					animationTimer = new Timer((o) => {
+						lock (animationLock) {
+							// A tick that was queued before another one ended the animation does nothing.
+							if (animationTimer == null) return;
+							var elapsed = animationStopWatch.ElapsedMilliseconds;
+							var progress = (double)elapsed / ANIMATION_LENGTH_MS;
 
-					// Progress is clamped to 1 so the last tick draws the exact end position.
-					// Disposing the timer and setting it to null lets the next toggle create a
-					// fresh one.
-					if (progress > 1) {
-						// We hit the end of the timer
-						animationTimer.Dispose();
-						animationTimer = null;
-						animationStopWatch.Stop();
-						progress = 1;
-					}
+							// Progress is clamped to 1 so the last tick draws the exact end position.
+							// Disposing the timer and setting it to null lets the next toggle create a
+							// fresh one.
+							if (progress > 1) {
+								// We hit the end of the timer
+								animationTimer.Dispose();
+								animationTimer = null;
+								animationStopWatch.Stop();
+								progress = 1;
+							}
 
-					// Unchecking plays the same progress in reverse, moving the values from 1 down
-					// to 0.
-					var travelProgress = data.IsChecked ? progress : 1 - progress;
+							// Unchecking plays the same progress in reverse, moving the values from 1 down
+							// to 0.
+							var travelProgress = animationData.IsChecked ? progress : 1 - progress;
 
-					UpdateAnimatedValues(travelProgress, data);
-				}, null, ANIMATION_INTERVAL_MS, ANIMATION_INTERVAL_MS);
+							UpdateAnimatedValues(travelProgress, animationData);
+						}
+					}, null, ANIMATION_INTERVAL_MS, ANIMATION_INTERVAL_MS);
+				}
 			}
 		}
 		/// <summary>
