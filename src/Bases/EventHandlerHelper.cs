@@ -16,7 +16,7 @@ namespace Telravio.Ui.Base.Bases
         /// <summary>
         /// This method will send a user interaction default event. If a multitude of events are required to send the same default event, this method can be used to propagate a uniform way of work
         /// </summary>
-        internal static async void ClickEventHandler(Telravio.EventHub.Handler.Services.TelravioEventHubHandler.TelravioEventHubHandlerService telravioEventHubHandlerService, object sender, Type type)
+        internal static async void ClickEventHandler(TelravioEventHubHandlerService telravioEventHubHandlerService, object sender, Type type)
         {
             // Nothing after the await needs the UI thread, so the continuation may run on a pool
             // thread.
