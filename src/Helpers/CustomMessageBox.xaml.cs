@@ -78,8 +78,7 @@ namespace Telravio.Ui.Base.Helpers
 
                 // The checkbox is two-way bound, so its final state is copied from the view model
                 // before closing.
-                CustomMessageBoxViewModel viewModel = (DataContext as CustomMessageBoxViewModel);
-                IsCheckboxChecked = viewModel.IsCheckboxChecked;
+                IsCheckboxChecked = (DataContext as CustomMessageBoxViewModel).IsCheckboxChecked;
                 Close();
             });
 

@@ -362,7 +362,7 @@ namespace Telravio.Ui.Base.Helpers
             rtf.SelectAll();
             rtf.Selection.Load(ms, DataFormats.Rtf);
 
-            TextRange tr = new System.Windows.Documents.TextRange(rtf.Document.ContentStart, rtf.Document.ContentEnd);
+            TextRange tr = new TextRange(rtf.Document.ContentStart, rtf.Document.ContentEnd);
             // Applied after loading, so these values override any size or font given in the RTF.
             tr.ApplyPropertyValue(TextElement.FontSizeProperty, 20d);
             tr.ApplyPropertyValue(TextElement.FontFamilyProperty, "Lato");
