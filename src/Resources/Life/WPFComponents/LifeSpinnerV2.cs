@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
-using System.Reflection.Emit;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Media3D;
 
 namespace Telravio.Ui.Base.Resources.Life.WPFComponents
 {
@@ -127,7 +125,7 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents
         {
             // Keeps the centre at half the current width, for example 60 wide gives 30, so scaling
             // follows the control's real size rather than the design width.
-            ScaleCenter = (e.NewSize.Width) / 2d;
+            ScaleCenter = e.NewSize.Width / 2d;
         }
         #endregion Implement Size Changed
 
