@@ -37,8 +37,7 @@ namespace Telravio.Ui.Base.Resources.Life.WPFComponents {
 		public static readonly DependencyProperty IsCheckedProperty = DependencyProperty.Register(nameof(IsChecked), typeof(bool), typeof(LifeToggleSwitch),
 				new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (e, args) =>
 				{
-					var c = e as LifeToggleSwitch;
-					c?.StartAnimationTimer();
+					(e as LifeToggleSwitch)?.StartAnimationTimer();
 				}));
 
 		public bool IsChecked {
